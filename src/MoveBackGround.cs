@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MoveBackGround : MonoBehaviour {
+    public float speed;
+    bool posi = new bool();
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class VerticalMovementEnemy : MonoBehaviour
+{
+
+    public Material myMaterial;
+    public Texture[] runTextures;
+    public float runAnimationTextureSpeed;
+    private float runAnimationTextureCount;
+    public float moveMentSpeed;
+    // Use this for initialization
+    void Start()
+    {
+
+        transform.position = new Vector3(Random.Range(-1, 1), transform.position.y, transform.position.z);
+        myMaterial = GetComponent<Renderer>().material;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
