@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Kawaii;
-using Com.Eldarix.Kawaii;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Unity.Lang;

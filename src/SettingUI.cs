@@ -1,6 +1,4 @@
 using UnityEngine;
-using Kawaii;
-using Com.Eldarix.Kawaii;
 
 public class SettingUI : BasePopup {
 	public GameObject btnMusicOn;

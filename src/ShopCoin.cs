@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kawaii;
 
 public class ShopCoin : BasePopup{
 	

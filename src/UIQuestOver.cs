@@ -1,5 +1,4 @@
 using Assets.Plugins.SmartLevelsMap.Scripts;
-using Common;
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;

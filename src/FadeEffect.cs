@@ -1,0 +1,8 @@
+/// <summary>
+/// Direction of the scene-change fade.
+/// </summary>
+public enum FadeEffect
+{
+    FadeIn,
+    FadeOut
+}

@@ -1,0 +1,32 @@
+using System;
+
+/// <summary>
+/// One quest of a level: its text, target, count needed, progress and rewards.
+/// </summary>
+[Serializable]
+public class QuestInfo
+{
+    public string nameQuest;
+    public TargetQuest targetQuest;
+    public int totalNeed;
+    public int process;
+    public int rewardCoin;
+    public int rewardDiamond;
+
+    /// <summary>
+    /// For the serializer, which copies the object without arguments.
+    /// </summary>
+    public QuestInfo()
+    {
+    }
+
+    public QuestInfo(string nameQuest, TargetQuest targetQuest, int totalNeed, int process, int rewardCoin, int rewardDiamond)
+    {
+        this.nameQuest = nameQuest;
+        this.targetQuest = targetQuest;
+        this.totalNeed = totalNeed;
+        this.process = process;
+        this.rewardCoin = rewardCoin;
+        this.rewardDiamond = rewardDiamond;
+    }
+}

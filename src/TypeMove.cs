@@ -1,0 +1,9 @@
+/// <summary>
+/// BossAI1's movement phases.
+/// </summary>
+public enum TypeMove
+{
+    MovePosXPlayer,
+    MoveRandom,
+    FlyDown
+}
