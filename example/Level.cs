@@ -110,7 +110,7 @@ public static class Level
         GameObject coinAttack = Engine.Prefab("CoinAttack");
         coinAttack.AddComponent<Animator>();
         GameObject effect = Engine.Prefab("Effect");
-        GameObject bird = Item("Bird", "Enemy", new Vector3(-3.8f, 9f, 0), typeof(treeTranslate), typeof(Animator), typeof(Bird), typeof(QuestItem), typeof(ObjectEffectPool));
+        GameObject bird = Item("Bird", "Enemy", new Vector3(3.8f, 9f, 0), typeof(treeTranslate), typeof(Animator), typeof(Bird), typeof(QuestItem), typeof(ObjectEffectPool));
         bird.GetComponent<QuestItem>().target = TargetQuest.Enemy;
         bird.GetComponent<Bird>().CoinAttack = Pool(coinAttack, 1);
         bird.GetComponent<Bird>().birdLeft = true;

@@ -13,13 +13,6 @@ public class QuestInfo
     public int rewardCoin;
     public int rewardDiamond;
 
-    /// <summary>
-    /// For the serializer, which copies the object without arguments.
-    /// </summary>
-    public QuestInfo()
-    {
-    }
-
     public QuestInfo(string nameQuest, TargetQuest targetQuest, int totalNeed, int process, int rewardCoin, int rewardDiamond)
     {
         this.nameQuest = nameQuest;

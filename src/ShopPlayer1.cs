@@ -34,7 +34,7 @@ public class ShopPlayer1 : MonoBehaviour {
 				rieng2Cost.text = "Full";
 			}
 			if (PlayerPrefs.GetFloat ("MagnetPowerPlayer1", 0f) <= 1f) {
-				magnetCost.text = "" + PlayerPrefs.GetInt ("MagnetCostPlayer1", 3000);
+				magnetCost.text = "" + PlayerPrefs.GetInt ("MagnetCostPlayer1", 2000);
 			} else {
 				magnetCost.text = "Full";
 			}

@@ -36,7 +36,7 @@ public class ShopPlayer2 : MonoBehaviour
 				rieng2Cost.text = "Full";
 			}
 			if (PlayerPrefs.GetFloat ("MagnetPowerPlayer2", 0f) <= 1f) {
-				magnetCost.text = "" + PlayerPrefs.GetInt ("MagnetCostPlayer2", 3000);
+				magnetCost.text = "" + PlayerPrefs.GetInt ("MagnetCostPlayer2", 2000);
 			} else {
 				magnetCost.text = "Full";
 			}

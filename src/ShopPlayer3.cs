@@ -54,7 +54,7 @@ public class ShopPlayer3 : MonoBehaviour {
 //magnet
             if (PlayerPrefs.GetFloat("MagnetPowerPlayer3", 0) <= 1)
             {
-                magnetCost.text = string.Empty + PlayerPrefs.GetInt("MagnetCostPlayer3", 3000);
+                magnetCost.text = string.Empty + PlayerPrefs.GetInt("MagnetCostPlayer3", 2000);
             }
             else
             {

@@ -56,7 +56,7 @@ public class ShopPlayer4 : MonoBehaviour {
             //magnet
             if (PlayerPrefs.GetFloat("MagnetPowerPlayer4", 0) <= 1)
             {
-                magnetCost.text = string.Empty + PlayerPrefs.GetInt("MagnetCostPlayer4", 3000);
+                magnetCost.text = string.Empty + PlayerPrefs.GetInt("MagnetCostPlayer4", 2000);
             }
             else
             {

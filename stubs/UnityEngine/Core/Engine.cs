@@ -35,6 +35,11 @@ namespace UnityEngine
         /// <summary>Clears every object, scene, timer, key and saved pref, as a fresh player.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             behaviours.Clear();
             created.Clear();

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -28,6 +29,13 @@ namespace UnityEngine
                         yield return f;
                 }
             }
+        }
+
+        /// <summary>A new object by its constructor without arguments, or without a constructor when it has none.</summary>
+        static object Create(Type type)
+        {
+            return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) is null
+                ? RuntimeHelpers.GetUninitializedObject(type) : Activator.CreateInstance(type, true);
         }
 
         static bool IsList(Type type)
@@ -55,7 +63,7 @@ namespace UnityEngine
                     if (type.IsArray)
                         value = Array.CreateInstance(type.GetElementType(), 0);
                     else if (IsList(type) || IsSerializableClass(type))
-                        value = Activator.CreateInstance(type, true);
+                        value = Create(type);
                     else
                         continue;
                     f.SetValue(target, value);
@@ -111,7 +119,7 @@ namespace UnityEngine
             }
             if (IsSerializableClass(value.GetType()))
             {
-                object copy = Activator.CreateInstance(value.GetType(), true);
+                object copy = Create(value.GetType());
                 CopyFields(value, copy, map, depth + 1);
                 return copy;
             }
