@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Plugins.SmartLevelsMap.Scripts;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -20,9 +19,6 @@ public static class Menu
 
     public static void Register()
     {
-        foreach (Type t in new[] { typeof(SoundController), typeof(BackKeyManager) })
-            t.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        ManageGameAds.control = null;
         Engine.RegisterScene("HomeScreen", () =>
         {
             Common();

@@ -6,22 +6,14 @@ using Object = UnityEngine.Object;
 
 /// <summary>Job 3: character skills.</summary>
 [Collection("Engine")]
-public class SkillTests : IDisposable
+public class SkillTests
 {
     public SkillTests()
     {
-        Dispose();
         Engine.Reset();
         Level.Register();
         Level.Customize = c => c.GetComponent<ObstacleController>().timeEnemy = c.GetComponent<ObstacleController>().timePowerUp = 1000;
         SceneManager.LoadScene(Level.Scene);
-    }
-
-    public void Dispose()
-    {
-        SkinPlayer1.Static = null;
-        SkinTom.Static = null;
-        SkillConBeo.Static = null;
     }
 
     static GameObject Hero => PlayerController.Static.gameObject;
