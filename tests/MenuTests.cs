@@ -128,6 +128,18 @@ public class MenuTests
     static AudioSource Sfx => SoundController.Instance.audioSources[0];
 
     [Fact]
+    public void MoveSampleSwingsTwoUnitsRightAndBack()
+    {
+        Transform sample = new GameObject("Sample", typeof(MoveSample)).transform;
+        Engine.Run(0.15f);
+        Assert.True(sample.position.x < 0.01f);
+        Engine.Run(1f);
+        Assert.Equal(2f, sample.position.x, 1);
+        Engine.Run(1f);
+        Assert.Equal(0f, sample.position.x, 1);
+    }
+
+    [Fact]
     public void StoryShowsItsPagesThenOpensTheMainMenu()
     {
         SceneManager.LoadScene("HomeScreen");

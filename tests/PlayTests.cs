@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Plugins.SmartLevelsMap.Scripts;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -136,5 +138,27 @@ public class PlayTests
         Assert.Equal(new[] { 1, 0, 1, 1 }, new[] { PlayerPrefs.GetInt("QuestMap1Process0"), PlayerPrefs.GetInt("QuestMap1Process1", -1), PlayerPrefs.GetInt("QuestMap1Process2"), PlayerPrefs.GetInt("QuestMap1Star") });
         Assert.True(QuestManager.CheckQuest(0) && QuestManager.LoadQuest(0));
         Assert.False(QuestManager.CheckQuest(2) || QuestManager.LoadQuest(2));
+    }
+
+    [Fact]
+    public void SkeletonResultsLightAStarForEachStarEvent()
+    {
+        SceneManager.LoadScene(Level.Scene);
+        Engine.Step();
+        UIQuestOver win = UI_InGame._static.WindUI.GetComponent<UIQuestOver>();
+        win.isSkeleton = true;
+        win.objStarSkeleton = new GameObject("StarSkeleton", typeof(SkeletonAnimation));
+        win.skeletonAnim = win.objStarSkeleton.GetComponent<SkeletonAnimation>();
+        win.skeletonAnim.animationEvents.Add(new SpineEventKey { animation = "run2", name = "attack1", time = 0.3f });
+        win.skeletonAnim.animationEvents.Add(new SpineEventKey { animation = "run2", name = "attack2", time = 0.6f });
+        win.starAnim = new[] { new GameObject("A"), new GameObject("B"), new GameObject("C") };
+        foreach (GameObject star in win.starAnim)
+            star.SetActive(false);
+        quests[0].totalNeed = quests[1].totalNeed = 0;
+        QuestManager.AddQuest(quests, 1);
+        win.gameObject.SetActive(true);
+        win.ShowResult();
+        Level.Run(1.1f);
+        Assert.Equal(new[] { true, true, false }, win.starAnim.Select(star => star.activeSelf));
     }
 }
