@@ -272,6 +272,7 @@ public class ShopTests
         Assert.Equal(0.17f, (float)up.fillShield.fillAmount, 3);
         Engine.Run(1.1f);
         Assert.Equal("2000", (string)up.shieldCost.text);
+        Assert.Equal("2000", (string)up.magnetCost.text);
         up.ClickShopPlayer1("BuyInvisible");
         GameObject prompt = up.getMoreGold;
         Assert.True(prompt.activeSelf);
