@@ -159,4 +159,20 @@ public class EnemyTests
         Assert.Same(first, pool.GetObjWithPos());
         Assert.Equal(2, pool.ListObjPool.Count);
     }
+
+    [Fact]
+    public void EnemiesTakeTheSkinOfTheLevelsMap()
+    {
+        Level.Customize = c =>
+        {
+            c.GetComponent<GenEnemyController>().mapType = MapType.Map3;
+            GameObject bird = c.GetComponent<GenEnemyController>().listEnemy[1].preObj;
+            bird.AddComponent<SkeletonAnimation>();
+            bird.AddComponent<TestInitialSkinName>().nameSkin = new[] { "a", "b", "c", "d", "e" };
+        };
+        SceneManager.LoadScene(Level.Scene);
+        ObstacleController._static.GetComponent<GenEnemyController>().GenEnemy(1);
+        Engine.Step();
+        Assert.Equal("c", ObstacleController._static.GetComponent<GenEnemyController>().listEnemy[1].ListObjPool[0].GetComponent<SkeletonAnimation>().skeleton.Skin.name);
+    }
 }
