@@ -1,5 +1,5 @@
 // The start: plays Unity's part for one level. Arguments: seconds to run (default 60), then the
-// seconds at which to tap the screen (default: every 0.7 s).
+// seconds at which to tap the screen (default: no tap).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,11 +10,6 @@ Engine.Reset();
 Level.Register();
 float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 60f;
 List<float> taps = args.Skip(1).Select(a => float.Parse(a, CultureInfo.InvariantCulture)).ToList();
-if (args.Length < 2)
-{
-    for (float t = 0.7f; t < seconds; t += 0.7f)
-        taps.Add(t);
-}
 QuestManager.AddQuest(new List<QuestInfo>
 {
     new QuestInfo("Collect 10 coins", TargetQuest.Coin, 10, 0, 100, 0),
