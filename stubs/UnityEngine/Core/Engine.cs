@@ -101,17 +101,14 @@ namespace UnityEngine
             {
                 fixedTime -= FixedStep;
                 Time.deltaTime = FixedStep;
-                foreach (MonoBehaviour b in Running())
-                    Call(b, "FixedUpdate");
+                Broadcast("FixedUpdate");
                 Physics2D.Simulate(FixedStep);
             }
             Time.deltaTime = frameDelta;
-            foreach (MonoBehaviour b in Running())
-                Call(b, "Update");
+            Broadcast("Update");
             RunInvokes();
             RunCoroutines(false);
-            foreach (MonoBehaviour b in Running())
-                Call(b, "LateUpdate");
+            Broadcast("LateUpdate");
             RunCoroutines(true);
             FlushDestroys();
             inFrame = false;
@@ -131,9 +128,14 @@ namespace UnityEngine
             return objects.Where(go => !go.destroyed).ToArray();
         }
 
-        static IEnumerable<MonoBehaviour> Running()
+        /// <summary>Calls the message on every started behaviour still active and enabled when its turn comes.</summary>
+        static void Broadcast(string message)
         {
-            return behaviours.Where(b => b.started && !b.destroyed && b.isActiveAndEnabled).ToArray();
+            foreach (MonoBehaviour b in behaviours.Where(b => b.started).ToArray())
+            {
+                if (!b.destroyed && b.isActiveAndEnabled)
+                    Call(b, message);
+            }
         }
 
         static void RunStarts()
