@@ -22,11 +22,6 @@ namespace UnityEngine
         {
             Console.Error.WriteLine("Error: " + (message ?? "Null"));
         }
-
-        public static void LogException(Exception exception)
-        {
-            Console.Error.WriteLine("Exception: " + exception);
-        }
     }
 
     /// <summary>

@@ -296,11 +296,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == owner && (method is null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == owner && i.method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (var item in invokes.ToArray())
@@ -440,9 +435,7 @@ namespace UnityEngine
 
         internal static T Clone<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source is null)
-                return (T)Serializer.CopyAsset(original);
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             int start = created.Count;
             building++;

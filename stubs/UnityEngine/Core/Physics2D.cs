@@ -130,18 +130,13 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.GetComponent<Rigidbody2D>(); } }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
-        public float distance;
-        public Transform transform { get { return collider?.transform; } }
 
         public static implicit operator bool(RaycastHit2D hit)
         {
@@ -204,7 +199,7 @@ namespace UnityEngine
                 if (t >= 0 && t < bestT)
                 {
                     bestT = t;
-                    best = new RaycastHit2D { collider = c, point = Vector2.Lerp(start, end, t), distance = (end - start).magnitude * t };
+                    best = new RaycastHit2D { collider = c };
                 }
             }
             return best;
@@ -247,8 +242,8 @@ namespace UnityEngine
                 }
                 else if (a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null)
                 {
-                    Engine.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a });
-                    Engine.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b });
+                    Engine.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
+                    Engine.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
                 }
             }
         }

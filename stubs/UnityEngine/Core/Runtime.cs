@@ -8,15 +8,12 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get { return Engine.FixedStep; } }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float timeScale = 1f;
-        public static int frameCount { get { return Engine.frameCount; } }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
             timeSinceLevelLoad += deltaTime;
@@ -24,7 +21,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = timeSinceLevelLoad = 0;
+            time = deltaTime = timeSinceLevelLoad = 0;
             timeScale = 1f;
         }
     }
@@ -90,18 +87,11 @@ namespace UnityEngine
             return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         }
 
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        }
-
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
-        public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     /// <summary>The running player.</summary>

@@ -125,13 +125,5 @@ namespace UnityEngine
             }
             return Skip;
         }
-
-        internal static Object CopyAsset(Object original)
-        {
-            Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-            CopyFields(original, copy, new Dictionary<Object, Object>());
-            copy.name = original.name + "(Clone)";
-            return copy;
-        }
     }
 }

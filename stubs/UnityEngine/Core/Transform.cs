@@ -1,5 +1,4 @@
 // Stand-in for Unity's Transform: local and world position, rotation and scale under a parent.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,7 +12,7 @@ namespace UnityEngine
     /// <summary>
     /// Position, rotation and scale of an object, relative to its parent.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
@@ -30,23 +29,6 @@ namespace UnityEngine
         public Transform root
         {
             get { return parentTransform is null ? this : parentTransform.root; }
-        }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        public Transform Find(string name)
-        {
-            return children.Find(c => c.gameObject.name == name);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         public Vector3 position
@@ -125,22 +107,12 @@ namespace UnityEngine
             position += relativeTo == Space.Self ? rotation * translation : translation;
         }
 
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z));
-        }
-
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
             if (relativeTo == Space.Self)
                 localRotation = localRotation * Quaternion.Euler(eulers);
             else
                 rotation = Quaternion.Euler(eulers) * rotation;
-        }
-
-        public void Rotate(float x, float y, float z)
-        {
-            Rotate(new Vector3(x, y, z));
         }
     }
 }
