@@ -127,6 +127,7 @@ public class SoundController : MonoBehaviour {
 			ShowBoss.volume = 1f;
 			completeGame.volume = 1f;
 			mainMenu.volume = 1f;
+			homeScreen.volume = 1f;
 			doublekill.volume = 1f;
 		}
 		else
@@ -135,6 +136,7 @@ public class SoundController : MonoBehaviour {
 			ShowBoss.volume = 0f;
 			completeGame.volume = 0f;
 			mainMenu.volume = 0;
+			homeScreen.volume = 0;
 			doublekill.volume = 0f;
 		}
 	}

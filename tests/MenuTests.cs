@@ -294,6 +294,20 @@ public class MenuTests
         Assert.Equal(1f, SoundController.Instance.ShowBoss.volume);
     }
 
+    [Fact]
+    public void MusicOffSilencesTheHomeScreen()
+    {
+        Menu.Open();
+        Menu.settings.SetMusicOn(false);
+        SceneManager.LoadScene("HomeScreen");
+        Engine.Step();
+        SoundController s = SoundController.Instance;
+        Assert.True(s.homeScreen.isPlaying);
+        Assert.Equal(0f, s.homeScreen.volume);
+        s.SetOnOffMusic(true);
+        Assert.Equal(1f, s.homeScreen.volume);
+    }
+
     [Theory]
     [InlineData("Endless", "HomeScreen")]
     [InlineData("Endless", "MainMenu")]
