@@ -5,7 +5,7 @@ using Unity.Lang;
 
 /// <summary>
 /// Persistent singleton for the banner and the interstitial; every public call does nothing while
-/// noAds is set, except ShowFullAdsRevive.
+/// noAds is set.
 /// </summary>
 public class ManageGameAds : MonoBehaviour {
 
@@ -114,6 +114,7 @@ public class ManageGameAds : MonoBehaviour {
     public void ShowFullAdsRevive()
     {
         // With no loaded interstitial nothing is shown and the revive flag stays unset.
+        if (noAds) return;
         if (interstitial.IsLoaded())
         {
             isRevivePlayer = true;

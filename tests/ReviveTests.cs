@@ -84,6 +84,20 @@ public class ReviveTests
         Assert.Equal(revived ? 1f : 0f, Time.timeScale);
     }
 
+    [Fact]
+    public void WithAdsRemovedSinceStartAndNoVideoReviveDoesNothingUntilGameOver()
+    {
+        PlayerPrefs.SetInt("RemoveAds", 1);
+        Load();
+        Advertisement.Ready = false;
+        DieAt(45f);
+        UI.ClickButton("Revive");
+        Assert.True(UI.reviveUI.activeSelf);
+        Assert.True(PlayerController.Static.playDie);
+        Engine.Run(1010f / 60f);
+        Assert.True(UI.GameoverUI.activeSelf);
+    }
+
     [Theory]
     [InlineData(20f, 100f, false, false)]
     [InlineData(45f, 40f, false, true)]
