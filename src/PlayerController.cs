@@ -163,8 +163,8 @@ public class PlayerController : MonoBehaviour
         if (other.CompareTag("Coin"))
         {
             SoundController.Instance.playSoundFromName("Coin");
-            // Each coin adds 3 to the saved total at once.
-            tien = 3;
+            // Each coin adds 3 to the saved total at once, twice that while x2 coin is on.
+            tien = isX2CoinIndicator ? 6 : 3;
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins", 0) + tien);
             QuestManager.CollectItem(TargetQuest.Coin);
 

@@ -24,10 +24,10 @@ public class ProgressBar : MonoBehaviour
     {
         magnetValue = PlayerPrefs.GetFloat("MagnetCount_Ingame", 1);
         X2CoinValue = PlayerPrefs.GetFloat("X2coinInGame", 1);
-        shurikenValue = PlayerPrefs.GetFloat("Rieng2PowerPlayer1", 1);
-        butterflyValue = PlayerPrefs.GetFloat("Rieng2PowerPlayer2", 1);
-        fireValue = PlayerPrefs.GetFloat("Rieng1PowerPlayer3", 1);
-        lightingValue = PlayerPrefs.GetFloat("Rieng2PowerPlayer4", 1);
+        shurikenValue = 1 + PlayerPrefs.GetFloat("Rieng2PowerPlayer1", 0);
+        butterflyValue = 1 + PlayerPrefs.GetFloat("Rieng2PowerPlayer2", 0);
+        fireValue = 1 + PlayerPrefs.GetFloat("Rieng1PowerPlayer3", 0);
+        lightingValue = 1 + PlayerPrefs.GetFloat("Rieng2PowerPlayer4", 0);
         playerController = FindObjectOfType<PlayerController>();
         magnet.enabled = false;
         x2Coin.enabled = false;

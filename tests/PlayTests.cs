@@ -46,14 +46,17 @@ public class PlayTests
         return go;
     }
 
-    [Fact]
-    public void CoinTouchingTheHeroAddsThreeToTotalCoins()
+    [Theory]
+    [InlineData(false, 13)]
+    [InlineData(true, 16)]
+    public void CoinTouchingTheHeroAddsThreeOrSixWithX2Coin(bool x2Coin, int total)
     {
         SceneManager.LoadScene(Level.Scene);
         PlayerPrefs.SetInt("TotalCoins", 10);
+        PlayerController.Static.isX2CoinIndicator = x2Coin;
         GameObject coin = Coin(0f);
         Engine.Run(0.05f);
-        Assert.Equal(13, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.Equal(total, PlayerPrefs.GetInt("TotalCoins"));
         Assert.False(coin.activeSelf);
     }
 
@@ -102,7 +105,7 @@ public class PlayTests
         Assert.True(hero.shieldParticle.gameObject.activeSelf && hero.skeletonGhostWild.isStandFade && PlayerController.health == 1);
         Coin(4f);
         Level.Run(0.5f);
-        Assert.Equal(3, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.Equal(6, PlayerPrefs.GetInt("TotalCoins"));
         Assert.True(bar.magnet.enabled && bar.x2Coin.enabled);
         Level.Run(7.5f);
         Assert.False(hero.isMagnetIndicator || hero.isX2CoinIndicator || bar.magnet.enabled || bar.x2Coin.enabled || hero.magnetParticle.activeSelf);

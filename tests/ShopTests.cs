@@ -283,6 +283,26 @@ public class ShopTests
         Assert.True(prompt.GetComponent<NotEnoughGold>().buyCoin.activeSelf);
     }
 
+    /// <summary>A skill lasts 5 s never upgraded; each upgrade bought adds 0.17 of that in play.</summary>
+    [Theory]
+    [InlineData(typeof(ShopPlayer1), "BuyRieng2", "shurikenValue")]
+    [InlineData(typeof(ShopPlayer2), "BuyRieng2", "butterflyValue")]
+    [InlineData(typeof(ShopPlayer3), "BuyRieng1", "fireValue")]
+    [InlineData(typeof(ShopPlayer4), "BuyRieng2", "lightingValue")]
+    public void SkillUpgradeLengthensTheSkillInPlay(Type type, string button, string skill)
+    {
+        PlayerPrefs.SetInt("TotalCoins", 10000);
+        Level.Customize = null;
+        Level.Register();
+        foreach (float value in new[] { 1f, 1.17f, 1.34f })
+        {
+            SceneManager.LoadScene(Level.Scene);
+            Engine.Step();
+            Assert.Equal(value, (float)typeof(ProgressBar).GetField(skill).GetValue(UI_InGame._static.progressBar), 3);
+            Upgrades(type).ClickShopPlayer1(button);
+        }
+    }
+
     [Fact]
     public void UpgradePastOneIsFullAndSellsNoMore()
     {
