@@ -43,9 +43,10 @@ public static class Level
         return new ObjPool { preObj = prefab, maxObjPool = size };
     }
 
-    public static void Register()
+    /// <summary>Registers the level scene, under another name for another map level.</summary>
+    public static void Register(string scene = Scene)
     {
-        Engine.RegisterScene(Scene, Build);
+        Engine.RegisterScene(scene, Build);
     }
 
     static T UI<T>(string name, Transform parent) where T : Component

@@ -14,6 +14,7 @@ public static class Menu
     public static MainMenu main;
     public static SettingUI settings;
     public static UIQuestControl quest;
+    public static QuestControl[] levels;
     public static GameObject shopCoin;
     public static StoryGame story;
 
@@ -80,9 +81,14 @@ public static class Menu
         quest.txtMission = new[] { new GameObject("M1", typeof(Text)).GetComponent<Text>(), new GameObject("M2", typeof(Text)).GetComponent<Text>() };
         quest.starMission = new[] { new GameObject("S1"), new GameObject("S2"), new GameObject("S3") };
         quest.levelText = new GameObject("LevelText", typeof(Text)).GetComponent<Text>();
-        quest.numberMap = 3;
-        quest.sceneName = Level.Scene;
-        quest.listQuest = new List<QuestInfo> { new QuestInfo("Collect 10 coins", TargetQuest.Coin, 10, 0, 5, 0), new QuestInfo("Finish", TargetQuest._completeLevel, 1, 0, 5, 0) };
+        levels = new[] { 1, 2 }.Select(i =>
+        {
+            QuestControl level = new GameObject("Level" + i, typeof(QuestControl)).GetComponent<QuestControl>();
+            level.transform.SetParent(main.maplevel.transform);
+            (level.questPopup, level.numberMap, level.sceneName) = (quest, i, "Level" + i);
+            level.listQuest = new List<QuestInfo> { new QuestInfo("Collect coins " + i, TargetQuest.Coin, 10, 0, 5, 0), new QuestInfo("Finish " + i, TargetQuest._completeLevel, 1, 0, 5, 0) };
+            return level;
+        }).ToArray();
         shopCoin = Popup<ShopCoin>("ShopCoin").gameObject;
     }
 
@@ -122,6 +128,7 @@ public class MenuTests
         Engine.Reset();
         Menu.Register();
         Level.Register();
+        Level.Register("Level2");
         Level.Customize = null;
     }
 
@@ -207,20 +214,29 @@ public class MenuTests
         Assert.Equal(scene, Application.loadedLevelName);
     }
 
-    [Fact]
-    public void QuestPopupShowsTheLevelAndStartsIt()
+    /// <summary>A map level opens the popup on its number, missions and stars, and Start plays its scene with its quests.</summary>
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void MapLevelOpensTheQuestPopupAndStartsIt(int level)
     {
+        LevelsMap.SetLockMouse(false);
         Menu.Open();
-        PlayerPrefs.SetInt("QuestMap3Star", 2);
-        Menu.quest.gameObject.SetActive(true);
-        Menu.quest.LoadQuest();
-        Assert.Equal("Level : 3", Menu.quest.levelText.text);
-        Assert.Equal("Finish", Menu.quest.txtMission[1].text);
-        Assert.Equal(new[] { true, true, false }, Menu.quest.starMission.Select(s => s.activeSelf));
-        Assert.Equal("Level3", GoogleAnalyticsV3.instance.LastScreen);
-        Assert.Equal(2, QuestManager.TotalQuest());
+        PlayerPrefs.SetInt("QuestMap" + level + "Star", level);
+        Menu.levels[level - 1].AcceptQuest();
+        Assert.True(Menu.quest.gameObject.activeSelf);
+        Assert.True(LevelsMap.IsMouseLocked);
+        Assert.Equal("Level : " + level, Menu.quest.levelText.text);
+        Assert.Equal("Finish " + level, Menu.quest.txtMission[1].text);
+        Assert.Equal(new[] { true, level == 2, false }, Menu.quest.starMission.Select(s => s.activeSelf));
+        Assert.Equal("Level" + level, GoogleAnalyticsV3.instance.LastScreen);
         Menu.Click(Menu.quest.StartGame);
-        Assert.Equal(Level.Scene, Application.loadedLevelName);
+        Assert.Equal("Level" + level, Application.loadedLevelName);
+        Assert.Equal(level, QuestManager.numberQuest);
+        PlayTests.Coin(0f);
+        Engine.Run(0.05f);
+        Assert.Equal("Collect coins " + level, QuestManager.getQuest(0).nameQuest);
+        Assert.Equal(1, QuestManager.getQuest(0).process);
     }
 
     [Theory]
@@ -232,8 +248,8 @@ public class MenuTests
     {
         Menu.Open();
         Menu.quest.ShowStar(1);
-        PlayerPrefs.SetInt("QuestMap3Star", stars);
-        Menu.quest.LoadQuest();
+        PlayerPrefs.SetInt("QuestMap2Star", stars);
+        Menu.levels[1].AcceptQuest();
         Assert.Equal(lit, string.Concat(Menu.quest.starMission.Select(s => s.activeSelf ? "1" : "0")));
     }
 
@@ -241,7 +257,8 @@ public class MenuTests
     public void StartWithoutASceneStaysInTheMenu()
     {
         Menu.Open();
-        Menu.quest.sceneName = "";
+        Menu.levels[0].sceneName = null;
+        Menu.levels[0].AcceptQuest();
         Menu.Click(Menu.quest.StartGame);
         Engine.Run(0.5f);
         Assert.Equal("MainMenu", Application.loadedLevelName);

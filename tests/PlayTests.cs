@@ -29,7 +29,8 @@ public class PlayTests
         Input.Release(KeyCode.Mouse0);
     }
 
-    static GameObject Coin(float above)
+    /// <summary>A coin the given height above the hero.</summary>
+    internal static GameObject Coin(float above)
     {
         GameObject coin = Level.Make("Coin", PlayerController.Static.transform.position + new Vector3(0, above, 0), null, typeof(CircleCollider2D), typeof(CoinParticle));
         coin.tag = "Coin";
