@@ -56,7 +56,7 @@ public class BossAttack : MonoBehaviour {
             if (!isSpawning)
             {
                 isSpawning = true;
-                int index = Random.Range(0,enemies.Length);
+                int index = Random.Range(0,su2.Length);
                 StartCoroutine(SpawnObject(index, Random.Range(minTime, maxTime)));
             }
 	

@@ -166,7 +166,7 @@ public class BossController : MonoBehaviour
                 {
                     myTransform.localScale = localScaleRight;
                 }
-                else if (posCenter.x < myTransform.position.x)
+                else if (pos.x < myTransform.position.x)
                 {
                     myTransform.localScale = localScaleLeft;
                 }

@@ -18,6 +18,7 @@ public class BossHealth : MonoBehaviour {
     void Awake(){
         Static = this;
         healthScale = healthBar.transform.localScale;
+        anim = GetComponent<Animator>();
     }
 	void OnCollisionEnter2D (Collision2D col)
 	{

@@ -44,6 +44,7 @@ public class ManageGameAds : MonoBehaviour {
     {
         // A new interstitial is requested after each use because a shown interstitial object
         // cannot be shown again.
+        interstitial.Destroy();
         RequestInterstitialAds();
 
         // Only ShowFullAdsRevive sets this flag, so ShowFullAds never revives the player.
@@ -80,7 +81,7 @@ public class ManageGameAds : MonoBehaviour {
         requestInter = new AdRequest.Builder().Build();
         interstitial.LoadAd(requestInter);
 
-        interstitial.OnAdOpening += HandleOnInterstitialClosed;
+        interstitial.OnAdClosed += HandleOnInterstitialClosed;
     }
 
     void RequestAds()

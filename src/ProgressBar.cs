@@ -137,7 +137,7 @@ public class ProgressBar : MonoBehaviour
         }
         if (SkinPlayer1.Static != null && SkinPlayer1.Static.isFlyIndicator)
         {
-            this.butterfly.enabled = false;
+            this.butterfly.enabled = true;
             _ProgressBar.fillAmount -= 1.0f / (butterflyValue * 5f) * Time.deltaTime; // Calculates the percentage of the bar. ! NEVER divide with Time.deltaTime !
 
             if (_ProgressBar.fillAmount == 0.0f)

@@ -39,7 +39,7 @@ public class Rabbit : MonoBehaviour
             myTrans.eulerAngles = currRot;
         }
         Vector2 myVel = myBody.velocity;
-        myVel.x = -myTrans.right.x * speed * Time.deltaTime * 50;
+        myVel.x = -myTrans.right.x * speed;
         myBody.velocity = myVel;
     }
     void OnTriggerEnter2D(Collider2D other)

@@ -129,7 +129,6 @@ public class ShopPlayer4 : MonoBehaviour {
         if (TotalCoins.Static.totalCoins >= PlayerPrefs.GetInt("Rieng1CostPlayer4", 2000)
             && PlayerPrefs.GetFloat("Rieng1PowerPlayer4", 0) <= 1)
         {
-            SoundController.Instance.playSoundFromName("Buy");
             TotalCoins.Static.SuptractCoins(PlayerPrefs.GetInt("Rieng1CostPlayer4", 2000));
             PlayerPrefs.SetInt("Rieng1CostPlayer4", PlayerPrefs.GetInt("Rieng1CostPlayer4", 2000) + 1000);
             PlayerPrefs.SetFloat("Rieng1InGame", PlayerPrefs.GetFloat("Rieng1InGame", 1f) + 0.5f);

@@ -94,7 +94,7 @@ public class SkeletonGhostWild : MonoBehaviour
                 // Parenting first makes the offset relative to the character. Unparenting below
                 // then leaves the ghost in place while the character moves on.
                 ghostObj.transform.parent = transform;
-                ghostObj.transform.localPosition = new Vector3(fadeX * _currFade, fadeY * _currFade, transform.position.z);
+                ghostObj.transform.localPosition = new Vector3(fadeX * _currFade, fadeY * _currFade, 0);
 
                 // Example: with stepFade 0.1 and fadeX 2, successive ghosts sit at x = 0.2, 0.4,
                 // 0.6.

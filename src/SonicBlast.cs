@@ -61,7 +61,7 @@ public class SonicBlast : MonoBehaviour
 
     System.Collections.IEnumerator Move()
     {
-        yield return 2f;
+        yield return new WaitForSeconds(2f);
         Reset();
     }
 }

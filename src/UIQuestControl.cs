@@ -82,7 +82,6 @@ public class UIQuestControl : BasePopup
         // A null or empty sceneName makes the start button do nothing.
         if (!string.IsNullOrEmpty(this.sceneName))
         {
-            Application.LoadLevel(this.sceneName);
             SoundController.Instance.playSoundFromName("Click");
             LoadingSceneEffect.load.LoadNextScreen(sceneName);
         }

@@ -233,11 +233,11 @@ public class UI_InGame : MonoBehaviour
 
 	public void BuyCharactor()
 	{
-		// Deaths persist in PlayerPrefs; a missing key starts from count. Once past 15, GoiYMua
-		// shows and the counter resets instead of ending the game.
+		// Deaths persist in PlayerPrefs; a missing key starts from count. Once past 15, GoiYMua,
+		// when set, shows and the counter resets instead of ending the game.
 		PlayerPrefs.SetFloat("CountDie", PlayerPrefs.GetFloat("CountDie", count ) + 1);
 		count = PlayerPrefs.GetFloat ("CountDie", count);
-        if (count > 15)
+        if (count > 15 && GoiYMua != null)
         {
             GoiYMua.SetActive(true);
             PlayerPrefs.DeleteKey("CountDie");

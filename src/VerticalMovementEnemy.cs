@@ -12,7 +12,7 @@ public class VerticalMovementEnemy : MonoBehaviour
     void Start()
     {
 
-        transform.position = new Vector3(Random.Range(-1, 1), transform.position.y, transform.position.z);
+        transform.position = new Vector3(Random.Range(-1, 2), transform.position.y, transform.position.z);
         myMaterial = GetComponent<Renderer>().material;
     }
 

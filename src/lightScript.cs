@@ -22,9 +22,9 @@ public class lightScript : MonoBehaviour
     {
         if (Impact)
         {
-            // At 60 fps this takes 49 * 0.0001 * 60 = 0.294 per frame, so the light is gone in
-            // about 24 frames.
-            this.gameObject.GetComponent<Light>().intensity -= (1 / Time.deltaTime * Sqr) * 0.0001f;
+            // This takes 49 * 0.36 = 17.64 a second, so the light is gone in about 0.4 s (24
+            // frames at 60 fps).
+            this.gameObject.GetComponent<Light>().intensity -= (Time.deltaTime * Sqr) * 0.36f;
             if (this.gameObject.GetComponent<Light>().intensity <= 0)
             {
                 Destroy(this.gameObject);

@@ -22,9 +22,9 @@ public class lightScriptLong : MonoBehaviour
     {
         if (Impact)
         {
-            // At 60 fps this takes 25 * 0.00005 * 60 = 0.075 per frame, so the light lasts about
-            // 67 frames.
-            this.gameObject.GetComponent<Light>().intensity -= (1 / Time.deltaTime * Sqr) * 0.00005f;
+            // This takes 25 * 0.18 = 4.5 a second, so the light lasts about 1.1 s (67 frames at
+            // 60 fps).
+            this.gameObject.GetComponent<Light>().intensity -= (Time.deltaTime * Sqr) * 0.18f;
             if (this.gameObject.GetComponent<Light>().intensity <= 0)
             {
                 Destroy(this.gameObject);

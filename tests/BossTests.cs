@@ -80,6 +80,35 @@ public class BossTests
         Assert.Equal(shoots, PlayerController.Static.playDie);
     }
 
+    /// <summary>BossAttack spawns one of its su2 after each wait, however many enemies it lists.</summary>
+    [Fact]
+    public void BossAttackKeepsSpawningItsSu2()
+    {
+        GameObject su2 = Engine.Prefab("Su2");
+        su2.tag = "BossWeapon";
+        BossAttack boss = new GameObject("Boss", typeof(SkeletonAnimation), typeof(BossAttack)).GetComponent<BossAttack>();
+        (boss.su2, boss.enemies, boss.minTime, boss.maxTime) = (new[] { su2 }, new GameObject[3], 0.1f, 0.1f);
+        Engine.Run(1f);
+        Assert.True(GameObject.FindGameObjectsWithTag("BossWeapon").Length > 5);
+    }
+
+    /// <summary>At no health, an enemy hitting the boss after the repeat-damage period triggers its death.</summary>
+    [Fact]
+    public void BossHealthAtZeroDiesOnTheNextEnemyHit()
+    {
+        GameObject prefab = Engine.Prefab("Boss");
+        prefab.AddComponent<BoxCollider2D>();
+        prefab.AddComponent<Rigidbody2D>();
+        prefab.AddComponent<Animator>();
+        BossHealth health = prefab.AddComponent<BossHealth>();
+        (health.health, health.healthBar) = (0, prefab.AddComponent<SpriteRenderer>());
+        GameObject boss = Object.Instantiate(prefab);
+        Engine.Run(2.1f);
+        new GameObject("Enemy", typeof(BoxCollider2D)).tag = "Enemy";
+        Engine.Run(0.05f);
+        Assert.Equal("Die", boss.GetComponent<Animator>().lastTrigger);
+    }
+
     [Fact]
     public void DuringTheFightOnlyBossKillPowerUpsDrop()
     {

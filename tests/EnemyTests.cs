@@ -148,6 +148,22 @@ public class EnemyTests
     }
 
     [Fact]
+    public void RabbitsWalkAtTheirSpeedAtAnyFrameRate()
+    {
+        GameObject rabbit = new GameObject("Rabbit", typeof(Rigidbody2D), typeof(Rabbit));
+        Engine.Step(1f / 30f);
+        Assert.Equal(4f, Mathf.Abs(rabbit.GetComponent<Rigidbody2D>().velocity.x), 3);
+    }
+
+    [Fact]
+    public void VerticalEnemiesStartLeftCentreOrRight()
+    {
+        GameObject[] enemies = Array.ConvertAll(new int[20], i => new GameObject("Vertical", typeof(MeshRenderer), typeof(VerticalMovementEnemy)));
+        Engine.Step();
+        Assert.Equal(new HashSet<float> { -1f, 0f, 1f }, new HashSet<float>(Array.ConvertAll(enemies, e => e.transform.position.x)));
+    }
+
+    [Fact]
     public void PoolsGrowWhenEveryEntryIsBusy()
     {
         ObjPool pool = Level.Pool(Engine.Prefab("P"), 1);

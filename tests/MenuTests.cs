@@ -231,6 +231,8 @@ public class MenuTests
         Assert.Equal(new[] { true, level == 2, false }, Menu.quest.starMission.Select(s => s.activeSelf));
         Assert.Equal("Level" + level, GoogleAnalyticsV3.instance.LastScreen);
         Menu.Click(Menu.quest.StartGame);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Engine.Run(0.5f);
         Assert.Equal("Level" + level, Application.loadedLevelName);
         Assert.Equal(level, QuestManager.numberQuest);
         PlayTests.Coin(0f);

@@ -177,4 +177,14 @@ public class ReviveTests
         Assert.False(UI.GoiYMua.activeSelf);
         Assert.True(UI.GameoverUI.activeSelf);
     }
+
+    [Fact]
+    public void PastFifteenDeathsWithoutAHintPanelTheGameIsOver()
+    {
+        Load();
+        UI.GoiYMua = null;
+        PlayerPrefs.SetFloat("CountDie", 15f);
+        DieAt(20f);
+        Assert.True(UI.GameoverUI.activeSelf);
+    }
 }

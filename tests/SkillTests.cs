@@ -93,6 +93,7 @@ public class SkillTests
         Pickup("Fly");
         GameObject bird = SendBird();
         Engine.Run(2f);
+        Assert.True(UI_InGame._static.progressBar.butterfly.enabled);
         Assert.NotNull(GameObject.FindGameObjectWithTag("SkinFly"));
         Assert.False(bird.activeSelf);
         Assert.False(PlayerController.Static.playDie);
@@ -139,16 +140,19 @@ public class SkillTests
         Assert.Null(GameObject.FindGameObjectWithTag(skill));
     }
 
-    /// <summary>A lighting flash fades from its start intensity and is destroyed at 0.</summary>
+    /// <summary>A lighting flash fades from its start intensity and is destroyed at 0, in the same time at any frame rate.</summary>
     [Theory]
-    [InlineData(typeof(lightScript), 24)]
-    [InlineData(typeof(lightScriptLong), 67)]
-    public void LightingFlashFadesOut(Type script, int frames)
+    [InlineData(typeof(lightScript), 60, 24)]
+    [InlineData(typeof(lightScript), 30, 12)]
+    [InlineData(typeof(lightScriptLong), 60, 67)]
+    [InlineData(typeof(lightScriptLong), 30, 34)]
+    public void LightingFlashFadesOut(Type script, int fps, int frames)
     {
         GameObject flash = new GameObject("Flash", typeof(Light), script);
-        Engine.Run((frames - 1) / 60f);
+        for (int i = 1; i < frames; i++)
+            Engine.Step(1f / fps);
         Assert.True(flash != null);
-        Engine.Step();
+        Engine.Step(1f / fps);
         Assert.True(flash == null);
     }
 

@@ -116,6 +116,8 @@ public class StoreTests
         InterstitialAd.ShownCount = 0;
         ManageGameAds.control.ShowFullAds();
         Assert.Equal(1, InterstitialAd.ShownCount);
+        Assert.Same(first, InterstitialAd.Latest);
+        first.Close();
         Assert.NotSame(first, InterstitialAd.Latest);
         Assert.True(InterstitialAd.Latest.IsLoaded());
     }

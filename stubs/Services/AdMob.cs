@@ -1,5 +1,5 @@
 // Stand-in for Google Mobile Ads, AdMob (GoogleMobileAds.Api): every ad loads at once, a banner is
-// visible while shown, an interstitial opens when shown.
+// visible while shown, an interstitial opens when shown and closes when the host closes it.
 using System;
 using UnityEngine;
 
@@ -94,7 +94,7 @@ namespace GoogleMobileAds.Api
         /// <summary>How many interstitials have been shown.</summary>
         public static int ShownCount { get; set; }
 
-        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdClosed;
 
         public bool IsDestroyed { get; private set; }
 
@@ -127,7 +127,12 @@ namespace GoogleMobileAds.Api
             loaded = false;
             ShownCount++;
             Debug.Log("AdMob: interstitial '" + adUnitId + "' shown.");
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The user closes the shown ad.</summary>
+        public void Close()
+        {
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
         public void Destroy()
