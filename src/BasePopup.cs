@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class BasePopup : MonoBehaviour {
 
-    public BasePopup()
-    {
-    }
-
     /// <summary>
     /// awake when enable
     /// </summary>

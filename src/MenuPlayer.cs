@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class MenuPlayer : MonoBehaviour
 {
-    public MenuPlayer()
-    {
-    }
-
     void Start()
     {
     }

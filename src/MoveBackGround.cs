@@ -3,5 +3,5 @@ using UnityEngine.UI;
 
 public class MoveBackGround : MonoBehaviour {
     public float speed;
-    bool posi = new bool();
+    bool posi;
 }

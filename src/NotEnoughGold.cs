@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Not enough gold.
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 public class NotEnoughGold : MonoBehaviour {
 
     public GameObject buyCoin;
-    static Dictionary <string,int> gf;
 
 	void Start () {
         // The buy-coin panel stays hidden until the player answers Yes.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Assets.Plugins.SmartLevelsMap.Scripts;
 
 /// <summary>
@@ -18,7 +17,6 @@ public class ShopMenu : BasePopup
     public SliderMenu sliderMenu;
     public GameObject levelsMap;
     public GameObject buttonMainMenu;
-    static Dictionary<string, int> gg;
 
 
     void Start()
