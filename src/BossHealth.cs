@@ -63,7 +63,7 @@ public class BossHealth : MonoBehaviour {
 		
 	   	UpdateHealthBar();
    
-        int i = UnityEngine.Random.Range(0, ouchClips.Length);
+        int i = Random.Range(0, ouchClips.Length);
         AudioSource.PlayClipAtPoint(ouchClips[i], transform.position);
 	}
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using System;
 using Facebook.Unity;
 
@@ -27,7 +26,6 @@ public class BuyPlayer : MonoBehaviour {
     int index;
     int indexPlayer;
     bool clickButton;
-  static Dictionary<string, int> kf;
     void Awake()
     {
         controls = this;
@@ -52,13 +50,13 @@ public class BuyPlayer : MonoBehaviour {
             buttonBuy4.SetActive(false);
             LockPower[2].SetActive(false);
         }
-            if (!global::Facebook.Unity.FB.IsInitialized)
+            if (!FB.IsInitialized)
             {
-                global::Facebook.Unity.FB.Init((global::Facebook.Unity.InitDelegate)null, (global::Facebook.Unity.HideUnityDelegate)null, (string)null);
+                FB.Init();
             }
             else
             {
-                global::Facebook.Unity.FB.Init((InitDelegate)null, (global::Facebook.Unity.HideUnityDelegate)null, (string)null);
+                FB.Init();
             }
     }
     void Start()
@@ -223,9 +221,7 @@ public class BuyPlayer : MonoBehaviour {
     }
     public void ShareFacebook()
     {
-        FacebookDelegate<IShareResult> Callback = new FacebookDelegate<IShareResult>(ShareCallback);
-
-        global::Facebook.Unity.FB.ShareLink(new Uri("https://play.google.com/store/apps/details?id=com.FentaVik.NinjaChipmunk&hl=vi"), string.Empty, string.Empty, null, Callback);
+        FB.ShareLink(new Uri("https://play.google.com/store/apps/details?id=com.FentaVik.NinjaChipmunk&hl=vi"), string.Empty, string.Empty, null, ShareCallback);
 
 
     }

@@ -31,7 +31,7 @@ public class NewSu : MonoBehaviour {
         dir[1] = target;
         for (int j =0;j<3;j++)
         {
-            GameObject p = Instantiate(manhVo, transform.position, Quaternion.identity) as GameObject;
+            GameObject p = Instantiate(manhVo, transform.position, Quaternion.identity);
             p.GetComponent<TrungVo>().target = dir[j];
         }
     }

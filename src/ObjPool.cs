@@ -32,7 +32,7 @@ public class ObjPool
         startPos = preObj.transform.position;
         for (int i = 0; i < maxObjPool; i++)
         {
-            GameObject go = MonoBehaviour.Instantiate(preObj) as GameObject;
+            GameObject go = MonoBehaviour.Instantiate(preObj);
             go.transform.SetParent(traParent);
             go.SetActive(false);
             ListObjPool.Add(go);
@@ -42,7 +42,7 @@ public class ObjPool
                 // With haveEffect on, the prefab must carry ObjectEffectPool, and
                 // ListEffectObjPool must already exist, since it is not created here.
                 go.GetComponent<ObjectEffectPool>().objpool = this;
-                go = MonoBehaviour.Instantiate(effectObj) as GameObject;
+                go = MonoBehaviour.Instantiate(effectObj);
                 go.transform.SetParent(traParent);
                 go.SetActive(false);
                 ListEffectObjPool.Add(go);
@@ -64,7 +64,7 @@ public class ObjPool
 
         // Every effect is in use, so one more is made. It is parented only when a parent was
         // given.
-        GameObject go = MonoBehaviour.Instantiate(effectObj) as GameObject;
+        GameObject go = MonoBehaviour.Instantiate(effectObj);
         if (tranParent)
             go.transform.SetParent(tranParent);
 
@@ -80,7 +80,7 @@ public class ObjPool
                 return obj;
         }
 
-        GameObject go = MonoBehaviour.Instantiate(effect) as GameObject;
+        GameObject go = MonoBehaviour.Instantiate(effect);
         if (tranParent)
             go.transform.SetParent(tranParent);
         ListEffectObjPool.Add(go);
@@ -95,7 +95,7 @@ public class ObjPool
             if (!obj.activeInHierarchy)
                 return obj;
         }
-        GameObject go = MonoBehaviour.Instantiate(preObj) as GameObject;
+        GameObject go = MonoBehaviour.Instantiate(preObj);
         // A null parent leaves the new object at the scene root.
         go.transform.SetParent(tranParent);
         ListObjPool.Add(go);
@@ -120,7 +120,7 @@ public class ObjPool
         catch (Exception)
         {
         }
-        GameObject go = MonoBehaviour.Instantiate(preObj) as GameObject;
+        GameObject go = MonoBehaviour.Instantiate(preObj);
         go.transform.SetParent(tranParent);
         go.transform.position = startPos;
         ListObjPool.Add(go);
@@ -145,7 +145,7 @@ public class ObjPool
         catch (Exception)
         {
         }
-        GameObject go = GameObject.Instantiate(preObj) as GameObject;
+        GameObject go = GameObject.Instantiate(preObj);
         go.transform.SetParent(tranParent);
         go.transform.position = otherPos;
         ListObjPool.Add(go);
@@ -171,7 +171,7 @@ public class ObjPool
         {
         }
 
-        GameObject go = GameObject.Instantiate(preObj) as GameObject;
+        GameObject go = GameObject.Instantiate(preObj);
         go.transform.SetParent(tranParent);
         go.transform.position = otherPos;
         go.transform.rotation = rotate;

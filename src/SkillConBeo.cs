@@ -38,7 +38,7 @@ public class SkillConBeo : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (UnityEngine.Input.GetKeyDown (KeyCode.Mouse0) && PlayerController.Static.isGrounded) {
+		if (Input.GetKeyDown (KeyCode.Mouse0) && PlayerController.Static.isGrounded) {
 			if (player.position.x > -3.8f && isBeoIndicator) {
 				LeftobjIns = LeftSkillConBeo.GetObjWithPos ();
 				LeftobjIns.SetActive (true);

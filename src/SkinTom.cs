@@ -34,7 +34,7 @@ public class SkinTom : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (UnityEngine.Input.GetKeyDown (KeyCode.Mouse0) && PlayerController.Static.isGrounded && isSkinTomIndicator) {
+		if (Input.GetKeyDown (KeyCode.Mouse0) && PlayerController.Static.isGrounded && isSkinTomIndicator) {
 			LeftobjIns = SkillTom.GetObjWithPos ();
 			LeftobjIns.SetActive (true);
 

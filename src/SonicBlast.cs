@@ -59,7 +59,7 @@ public class SonicBlast : MonoBehaviour
         CancelInvoke();
     }
 
-    System.Collections.IEnumerator Move()
+    IEnumerator Move()
     {
         yield return new WaitForSeconds(2f);
         Reset();

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class UIQuestControl : BasePopup
 {
     public static UIQuestControl _static;
-    public UnityEngine.UI.Text[] txtMission;
+    public Text[] txtMission;
     public GameObject[] starMission;
 
     [HideInInspector]
