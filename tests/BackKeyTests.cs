@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Assets.Plugins.SmartLevelsMap.Scripts;
 using Xunit;
 
-/// <summary>Job 9: the back key in every scene and popup (BackKeyManager's routing and popup slots).</summary>
+/// <summary>The back key in every scene and popup (BackKeyManager's routing and popup slots).</summary>
 [Collection("Engine")]
 public class BackKeyTests
 {

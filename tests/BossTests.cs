@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 5: boss levels.</summary>
+/// <summary>Boss levels.</summary>
 [Collection("Engine")]
 public class BossTests
 {

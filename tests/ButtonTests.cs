@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 6: the in-game buttons through UI_InGame.ClickButton.</summary>
+/// <summary>The in-game buttons through UI_InGame.ClickButton.</summary>
 [Collection("Engine")]
 public class ButtonTests
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 2: enemies and hazards from pools, their moves, attacks and deaths; pools growing.</summary>
+/// <summary>Enemies and hazards from pools, their moves, attacks and deaths; pools growing.</summary>
 [Collection("Engine")]
 public class EnemyTests
 {

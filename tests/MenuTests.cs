@@ -119,7 +119,7 @@ public static class Menu
     }
 }
 
-/// <summary>Jobs 8 and 9: story, main menu buttons, quest popup, settings, music per scene.</summary>
+/// <summary>Story, main menu buttons, quest popup, settings, music per scene.</summary>
 [Collection("Engine")]
 public class MenuTests
 {

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 1: playing a level; rules of health, quests and the power-up bar.</summary>
+/// <summary>Playing a level; rules of health, quests and the power-up bar.</summary>
 [Collection("Engine")]
 public class PlayTests
 {

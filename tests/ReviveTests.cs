@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 4: death, the revive offer and its windows, revive by video or interstitial, game over.</summary>
+/// <summary>Death, the revive offer and its windows, revive by video or interstitial, game over.</summary>
 [Collection("Engine")]
 public class ReviveTests
 {

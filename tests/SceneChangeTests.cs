@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 7: scene changes with fade and loading bar, and the main-menu events after them.</summary>
+/// <summary>Scene changes with fade and loading bar, and the main-menu events after them.</summary>
 [Collection("Engine")]
 public class SceneChangeTests
 {

@@ -87,7 +87,7 @@ static class ShopKit
     }
 }
 
-/// <summary>Job 10: the character shop, its purchases, the trial run and the upgrades.</summary>
+/// <summary>The character shop, its purchases, the trial run and the upgrades.</summary>
 [Collection("Engine")]
 public class ShopTests
 {

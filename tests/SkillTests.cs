@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 3: character skills.</summary>
+/// <summary>Character skills.</summary>
 [Collection("Engine")]
 public class SkillTests
 {

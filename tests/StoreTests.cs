@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Job 11: coins and diamonds, video and store purchases, restore, and ads.</summary>
+/// <summary>Coins and diamonds, video and store purchases, restore, and ads.</summary>
 [Collection("Engine")]
 public class StoreTests
 {
